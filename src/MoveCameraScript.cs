@@ -113,7 +113,7 @@ public class MoveCameraScript : MonoBehaviour {
 
     void PlayButtonSound()
     {
-        bool isSoundBoolEnum = PlayerPrefs.GetInt("Sound") == 1 ? true : false;
+        bool isSoundBoolEnum = PlayerPrefs.GetInt("isSoundEnable", 1) == 1 ? true : false;
         if (isSoundBoolEnum)
         {
             GetComponent<AudioSource>().Play();

@@ -65,9 +65,7 @@ public class ShopItemScript : MonoBehaviour {
                         //update the UI
                         Camera.main.GetComponent<MoveCameraScript>().UpdateCoinUI();
 
-                        // Without a default, GetInt reads 0 for an unset key, so no sound plays
-                        // then.
-                        bool isSoundBoolEnum = PlayerPrefs.GetInt("isSoundEnable") == 1 ? true : false;
+                        bool isSoundBoolEnum = PlayerPrefs.GetInt("isSoundEnable", 1) == 1 ? true : false;
                         if (isSoundBoolEnum)
                         {
                             GetComponent<AudioSource>().Play();

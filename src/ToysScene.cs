@@ -56,15 +56,15 @@ public class ToysScene : MonoBehaviour
     }
 
     /// <summary>
-    /// The tag indexes priceArr directly.
+    /// Toy tags 1 to 16 map to indices 0 to 15, as in toysButtonAction.
     /// </summary>
     public void toyPurchasedAnimFinishedEevent(int tag)
     {
         //deduct amount from current balance
         
-        if(PlayerPrefs.GetInt("currentBalance",0) >= priceArr[tag])
+        if(PlayerPrefs.GetInt("currentBalance",0) >= priceArr[tag - 1])
         {
-            PlayerPrefs.SetInt("currentBalance", PlayerPrefs.GetInt("currentBalance", 0) - priceArr[tag]);
+            PlayerPrefs.SetInt("currentBalance", PlayerPrefs.GetInt("currentBalance", 0) - priceArr[tag - 1]);
             _currentBalance.text = string.Empty + PlayerPrefs.GetInt("currentBalance", 0);
         }
         
