@@ -74,23 +74,19 @@ public class GameTests
     [Fact]
     public void SoundSwitchFlipsMusicButtonsAndClicks()
     {
-        Run("load MainMenu", "wait 0.1", "call MainMenu.mainMenuButtonClickevent 1");
+        Run("load MainMenu", "wait 0.1");
         var music = Find("BGSound").GetComponent<AudioSource>();
         var click = Layouts.Prefab("Click").AddComponent<AudioSource>();
-        Assert.Equal(0, PlayerPrefs.GetInt("isSoundEnable", 1));
-        Assert.False(music.isPlaying);
-        Assert.NotNull(Find("SoundOFF"));
-        Assert.Null(Find("Sound"));
-        MusicManager.playSound(click);
-        Assert.False(click.isPlaying);
-
-        Run("call MainMenu.mainMenuButtonClickevent 1");
-        Assert.Equal(1, PlayerPrefs.GetInt("isSoundEnable", 1));
-        Assert.True(music.isPlaying);
-        Assert.NotNull(Find("Sound"));
-        Assert.Null(Find("SoundOFF"));
-        MusicManager.playSound(click);
-        Assert.True(click.isPlaying);
+        foreach (var on in new[] { false, true })
+        {
+            Run("call MainMenu.mainMenuButtonClickevent 1");
+            Assert.Equal(on ? 1 : 0, PlayerPrefs.GetInt("isSoundEnable", 1));
+            Assert.Equal(on, music.isPlaying);
+            Assert.Equal(on, Find("Sound") != null);
+            Assert.Equal(!on, Find("SoundOFF") != null);
+            MusicManager.playSound(click);
+            Assert.Equal(on, click.isPlaying);
+        }
     }
 
     [Fact]
