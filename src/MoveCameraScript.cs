@@ -122,6 +122,11 @@ public class MoveCameraScript : MonoBehaviour {
 
     public void MoveNext()
     {
+        // A tap while the camera still moves is ignored, so it always stops on a rack.
+        if (AllowMoveCamera)
+        {
+            return;
+        }
         CurrentRack++;
         AllowMoveCamera = true;
         // Offset from the current position, one rack width of 18. Z stays at -10 for the camera.
@@ -133,6 +138,11 @@ public class MoveCameraScript : MonoBehaviour {
 
     public void MoveBack()
     {
+        // A tap while the camera still moves is ignored, so it always stops on a rack.
+        if (AllowMoveCamera)
+        {
+            return;
+        }
         CurrentRack--;
         AllowMoveCamera = true;
         TargetPos = new Vector3(transform.position.x - 18f, 0f, -10);

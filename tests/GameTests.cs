@@ -276,8 +276,10 @@ public class GameTests
     public void LastRackHidesNextAndTheAtmIsAStepAway()
     {
         Run("load GameScene", "wait 2.1");
-        for (int rack = 2; rack <= 8; rack++)
+        for (int rack = 2; rack <= 7; rack++)
             Run("call MoveCameraScript.MoveNext", "wait 1.3");
+        // A second tap while the camera moves must not push it past the last rack.
+        Run("call MoveCameraScript.MoveNext", "wait 0.6", "call MoveCameraScript.MoveNext", "wait 2");
         Assert.Equal(7 * 18f, Camera.main.transform.position.x, 3);
         Assert.Null(Find("Next"));
         Assert.NotNull(Find("Previous"));
