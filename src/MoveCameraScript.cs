@@ -113,8 +113,7 @@ public class MoveCameraScript : MonoBehaviour {
 
     void PlayButtonSound()
     {
-        bool isSoundBoolEnum = PlayerPrefs.GetInt("isSoundEnable", 1) == 1 ? true : false;
-        if (isSoundBoolEnum)
+        if (PlayerPrefs.GetInt("isSoundEnable", 1) == 1)
         {
             GetComponent<AudioSource>().Play();
         }

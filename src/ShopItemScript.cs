@@ -65,8 +65,7 @@ public class ShopItemScript : MonoBehaviour {
                         //update the UI
                         Camera.main.GetComponent<MoveCameraScript>().UpdateCoinUI();
 
-                        bool isSoundBoolEnum = PlayerPrefs.GetInt("isSoundEnable", 1) == 1 ? true : false;
-                        if (isSoundBoolEnum)
+                        if (PlayerPrefs.GetInt("isSoundEnable", 1) == 1)
                         {
                             GetComponent<AudioSource>().Play();
                         }
