@@ -14,8 +14,7 @@ public class SelectionScene : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         AdsManager.showUnityvideoAd();
-        // Concatenating with a string turns the int into text.
-        _currentBalance.text = string.Empty + PlayerPrefs.GetInt("currentBalance", 0);
+        _currentBalance.text = PlayerPrefs.GetInt("currentBalance", 0).ToString();
         // "-1" stands for no PIN yet. int.Parse throws if the stored PIN is not numeric.
         string pinString = PlayerPrefs.GetString("PINNumber","-1");
         if(int.Parse(pinString) != -1)

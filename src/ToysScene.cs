@@ -22,7 +22,7 @@ public class ToysScene : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        _currentBalance.text = string.Empty + PlayerPrefs.GetInt("currentBalance",0);
+        _currentBalance.text = PlayerPrefs.GetInt("currentBalance",0).ToString();
         googleAnalytics.LogScreen("ToysScene");
         
     }
@@ -65,7 +65,7 @@ public class ToysScene : MonoBehaviour
         if(PlayerPrefs.GetInt("currentBalance",0) >= priceArr[tag - 1])
         {
             PlayerPrefs.SetInt("currentBalance", PlayerPrefs.GetInt("currentBalance", 0) - priceArr[tag - 1]);
-            _currentBalance.text = string.Empty + PlayerPrefs.GetInt("currentBalance", 0);
+            _currentBalance.text = PlayerPrefs.GetInt("currentBalance", 0).ToString();
         }
         
     }

@@ -20,7 +20,7 @@ public class WithdrawMoney : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        _currentBalance.text = string.Empty + PlayerPrefs.GetInt("currentBalance", 0);
+        _currentBalance.text = PlayerPrefs.GetInt("currentBalance", 0).ToString();
         googleAnalytics.LogScreen("Withdraw Money");
     }
 
@@ -43,7 +43,7 @@ public class WithdrawMoney : MonoBehaviour
     public void cashDollarAnimDoneofTag(int tag)
     {
         PlayerPrefs.SetInt("currentBalance", PlayerPrefs.GetInt("currentBalance", 0) + cashArr[tag - 1]);
-        _currentBalance.text = string.Empty + PlayerPrefs.GetInt("currentBalance", 0);
+        _currentBalance.text = PlayerPrefs.GetInt("currentBalance", 0).ToString();
     }
 
     IEnumerator SceneLoader(string sceneName)
