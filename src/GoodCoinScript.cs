@@ -12,7 +12,7 @@ public class GoodCoinScript : MonoBehaviour {
 	void OnMouseDown()
     {
         // Ignores clicks that land on UI, so buttons over the shelf don't spawn items.
-        if ((!UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject()))
+        if (!UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject())
         {
             GameObject currentShopItem = Instantiate(ShopItem, transform.position, Quaternion.identity) as GameObject;
             // Needs an object tagged "Cart" in the scene, or this is null.

@@ -58,7 +58,7 @@ public class ShopItemScript : MonoBehaviour {
                         IsAddedToCart = true;
                         // Random x within ±0.8 of the cart. Y is raised by half the sprite height
                         // so the item sits on the drop point.
-                        transform.position = new Vector2(Random.Range((TargetPos.x) - 0.8f, (TargetPos.x) + 0.8f), (TargetPos.y) + (gameObject.GetComponent<SpriteRenderer>().bounds.size.y) / 2);
+                        transform.position = new Vector2(Random.Range(TargetPos.x - 0.8f, TargetPos.x + 0.8f), TargetPos.y + gameObject.GetComponent<SpriteRenderer>().bounds.size.y / 2);
                         //successfully purchased....new balance
                         Coins -= Price;
                         PlayerPrefs.SetInt("currentBalance", Coins);

@@ -37,7 +37,7 @@ public class ToysScene : MonoBehaviour
     {
         // Button tags 1 to 16 map to indices 0 to 15. A tag of 0 or above 16 throws. Here
         // affordability only starts the animation, and payment happens when it ends.
-        if (PlayerPrefs.GetInt("currentBalance", 0) >= priceArr[(int.Parse(sender.tag)-1)])
+        if (PlayerPrefs.GetInt("currentBalance", 0) >= priceArr[int.Parse(sender.tag) - 1])
         {
             MusicManager.playSound(audio_toySelection);
             sender.GetComponent<Animator>().SetBool("startAnim", true);
