@@ -4,6 +4,6 @@ using UnityEngine;
         /// <summary>
         /// Keys are matched by exact string, so their casing must stay as is.
         /// </summary>
-        public const string KRateuscount =  "rateUSCount";
+        public const string kRateusCount =  "rateUSCount";
         public const string kRateusDone = "rateusDone";
     }

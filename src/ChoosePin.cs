@@ -17,12 +17,12 @@ public class ChoosePin : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		var _pinNumber = PlayerPrefs.GetString("PINNumber", "-1");
+		var pinString = PlayerPrefs.GetString("PINNumber", "-1");
 		_pinText = string.Empty;
 		// "-1" means no saved PIN, leaving the label empty.
-		if (int.Parse(_pinNumber) != -1)
+		if (int.Parse(pinString) != -1)
 		{
-			_pinText = _pinNumber;
+			_pinText = pinString;
 		}
 		_pinLabel.text = _pinText;
 
