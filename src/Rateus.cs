@@ -15,8 +15,7 @@ public class Rateus : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Tag 0 opens the store page. Any tag, including an unparsable one's absence of throw, ends by
-    /// hiding the dialog.
+    /// Tag 0 opens the store page. Every numeric tag then hides the dialog.
     /// </summary>
     public void rateusButtonAction(Button sender)
     {
